@@ -1,0 +1,6 @@
+namespace Rendario.Applications.Perseus.Plugin.Cryo.ViewModels
+{
+    public class FindEucentricPosViewModel
+    {
+    }
+}
