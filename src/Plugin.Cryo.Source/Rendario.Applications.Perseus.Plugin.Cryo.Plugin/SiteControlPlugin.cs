@@ -8,6 +8,7 @@ namespace Rendario.Applications.Perseus.Plugin.Cryo.Plugin
     using Maps.Plugins.Interfaces.Controls;
 
     [Export(typeof(IAnnotationLayerEditControl))]
+    [PartNotDiscoverable]
     public class SiteControlPlugin : IAnnotationLayerEditControl
     {
         public SiteControlPlugin(string header, Control control, Guid pluginGuid, int requestedPosition)

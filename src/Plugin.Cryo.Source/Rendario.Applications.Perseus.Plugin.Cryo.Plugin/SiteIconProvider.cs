@@ -13,6 +13,7 @@ namespace Rendario.Applications.Perseus.Plugin.Cryo.Plugin
     using Maps.Plugins.Services.Layers.DataCache;
 
     [Export(typeof(ILayerIconProvider))]
+    [PartNotDiscoverable]
     public class SiteIconProvider : ILayerIconProvider
     {
         private readonly ILayerDataCache<SiteParameters> siteParametersCache;
