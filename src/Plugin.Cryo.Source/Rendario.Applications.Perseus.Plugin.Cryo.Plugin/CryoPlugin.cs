@@ -137,8 +137,7 @@ namespace Rendario.Applications.Perseus.Plugin.Cryo.Plugin
             var siteIconProvider = new SiteIconProvider(this.siteManager, this.siteParametersCache);
             this.pluginList.Add(siteIconProvider);
 
-            bool cryoIsActive = this.cryoSettings.Enabled && this.semManager != null;
-            this.Active = cryoIsActive;
+            this.Active = this.cryoSettings.Enabled && this.semManager != null;
 
             // Add settings to all work modes except Cryo connections mode for cryo disabled microscopes
             if (this.Active || semManager != null || this.anyMicroscopeManager == null || this.anyMicroscopeManager.CurrentMode == "Offline")
