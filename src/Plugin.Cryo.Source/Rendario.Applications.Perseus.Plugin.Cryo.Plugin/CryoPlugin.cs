@@ -603,7 +603,7 @@ namespace Rendario.Applications.Perseus.Plugin.Cryo.Plugin
         }
 
         /// <summary>
-        /// Gets the project settings holder.
+        /// Gets the current project's settings.
         /// </summary>
         public CryoProjectSettings ProjectSettings
         {
