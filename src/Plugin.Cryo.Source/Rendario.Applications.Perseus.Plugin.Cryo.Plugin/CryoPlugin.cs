@@ -455,7 +455,7 @@ namespace Rendario.Applications.Perseus.Plugin.Cryo.Plugin
 
         private IDialogFactoryService DialogFactoryService
         {
-            get { return Maps.Common.Services.MapsServices.GetService<IDialogFactoryService>(); }
+            get { return MapsServices.GetService<IDialogFactoryService>(); }
         }
 
         private IViewLookupService ViewLookupService
@@ -565,7 +565,7 @@ namespace Rendario.Applications.Perseus.Plugin.Cryo.Plugin
                             this.currentAnnotation = value;
                             this.currentSiteParameters = this.siteParametersCache.GetOrCreateParameters(this.currentAnnotation);
 
-                            this.siteViewModel = new SiteViewModel(this.currentAnnotation, this.currentSiteParameters, this.projectSettingsHolder, this.cryoSettings, this.semManager, this.applicationService, this.serviceFactory.GetService<Maps.Plugins.Interfaces.Services.ISystemLockService>(), this.serviceFactory.GetService<IDataStorageService>(), this.serviceFactory.GetService<IDispatcherService>(), this.serviceFactory, this);
+                            this.siteViewModel = new SiteViewModel(this.currentAnnotation, this.currentSiteParameters, this.projectSettingsHolder, this.cryoSettings, this.semManager, this.applicationService, this.serviceFactory.GetService<ISystemLockService>(), this.serviceFactory.GetService<IDataStorageService>(), this.serviceFactory.GetService<IDispatcherService>(), this.serviceFactory, this);
                             this.UpdateSiteVisibilities();
                         }
                         else
